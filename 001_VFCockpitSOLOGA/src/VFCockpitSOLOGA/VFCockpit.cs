@@ -267,11 +267,11 @@ namespace VFCockpitSOLOGA {
             byte[] connectionStatus_byte = new byte[1];
             // The connection byte is read on every 3-second tick and stored in the static
             // connectionStatus.
-            SolvoRio.PeltaFen.Read(20736, out connectionStatus_byte[0]);
+            SolvoRio.PeltaFen.Read(20736, ref connectionStatus_byte[0]);
             connectionStatus = connectionStatus_byte[0];
 
             byte AircraftEngineType = new byte();
-            SolvoRio.PeltaFen.Read(1545, out AircraftEngineType);
+            SolvoRio.PeltaFen.Read(1545, ref AircraftEngineType);
             int engine_type = Convert.ToInt32(AircraftEngineType);
             Debug.WriteLine(engine_type);
             // Only values 0, 1 and 5 change the engine type. Any other value leaves the previous

@@ -103,6 +103,10 @@ namespace SolvoRio
         {
             lock (thisLock)
             {
+                if (data)
+                    PeltaFenRegistry[offset + padding] |= (byte)(1 << offsetbit);
+                else
+                    PeltaFenRegistry[offset + padding] &= (byte)~(1 << offsetbit);
             }
         }
         

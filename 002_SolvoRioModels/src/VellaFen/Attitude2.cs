@@ -77,6 +77,7 @@ namespace SolvoRio.Models.VellaFen
 
         public static void updatePositions()
         {
+            flightDirectorActive = flightDirectorActiveResult == 1;
             // Pitch is clamped to ±30 before use, so the ball offset never exceeds 30 in any
             // direction.
             posicioPitch = (pitchResult > 30)? 30 : (pitchResult < -30)? -30 : pitchResult;

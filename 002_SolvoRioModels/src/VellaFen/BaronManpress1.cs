@@ -1,6 +1,4 @@
 using System;
-using SolvoRio.VellaFenInfo;
-using SolvoRio.Lib;
 
 namespace SolvoRio.Models.VellaFen
 {

@@ -1,6 +1,4 @@
 using System;
-using SolvoRio.VellaFenInfo;
-using SolvoRio.Lib;
 
 namespace SolvoRio.Models.VellaFen
 {
@@ -303,7 +301,7 @@ namespace SolvoRio.Models.VellaFen
                 {
                     // The tenths digit goes to segment 9 and the whole volts are split over
                     // segments 7 and 8; for example 28.4 gives 2, 8 and 4.
-                    sevenSegment9 = Convert.ToString((int)((volt - (int)volt) * 10));
+                    sevenSegment9 = Convert.ToString((int)(((decimal)volt - (int)volt) * 10));
                     intTemp = (int)volt / 10;
                     sevenSegment7 = Convert.ToString(intTemp);
                     sevenSegment8 = Convert.ToString((int)((((decimal)volt / 10) - intTemp) * 10));

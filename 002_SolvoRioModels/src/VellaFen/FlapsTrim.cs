@@ -1,6 +1,6 @@
 using System;
 using SolvoRio.Models.General;
-using SolvoRio.Models.General.Cockpit;
+using static SolvoRio.Models.General.Cockpit;
 
 namespace SolvoRio.Models.VellaFen
 {

@@ -90,12 +90,9 @@ namespace SolvoRio.Models.VellaFen
         /// </summary>
         static float posicioActualApHeading_Temp = 0;
 
-        /// <summary>
-        /// Set straight from posicioGs and never eased, so posicioActualGs is never written by this
-        /// class.
-        /// </summary>
         public static float posicioObjectiuGs = 0;
         public static float posicioActualGs = 0;
+        static float difGs = 0;
 
         static float angleObjectiuObs = 0;
         public static float angleActualObs = 0;
@@ -363,6 +360,9 @@ namespace SolvoRio.Models.VellaFen
 
             difLiniaY = posicioObjectiuLiniaY - posicioActualLiniaY;
             posicioActualLiniaY += difLiniaY / 8;
+
+            difGs = posicioObjectiuGs - posicioActualGs;
+            posicioActualGs += difGs / 8;
 
 
 

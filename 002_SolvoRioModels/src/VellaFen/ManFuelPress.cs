@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SolvoRio.Models.General.Cockpit;
+using static SolvoRio.Models.General.Cockpit;
 using SolvoRio.Models.VellaFen;
 
 namespace SolvoRio.Models.VellaFen

@@ -49,7 +49,7 @@ namespace SolvoRio.Network
                 FsuipcVar registry = new FsuipcVar();
                 registry.populate(dataString.Split('!')[1]);
 
-                PeltaFen.Write(int.Parse(registry.offset), registry.resultShort);
+                PeltaFen.Write(registry.getOffset(), registry.resultShort);
             }
             catch (Exception) { }
 
