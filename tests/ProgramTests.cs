@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SolvoRio;
+using VFCockpitSOLOGA;
+using Xunit;
+
+namespace Tests
+{
+    public class ProgramTests
+    {
+        static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void ProgramStartsScansShowsStatusAndCloses()
+        {
+            string ini = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configuracion.ini");
+            File.WriteAllLines(ini, File.ReadAllLines(ini).Select(l => l.StartsWith("port=") ? "port=" + SerialBoard.AppEnd : l));
+            TestHub.ReceiverPort();
+            using (var board = new SerialBoard())
+            {
+                board.Answer(new HashSet<int> { 0x712 });
+                var form = new VFCockpit();
+                form.Show();
+                try
+                {
+                    var grid = Find<GroupBox>(form, "groupBoxDIO0x70");
+                    Assert.Equal(32, grid.Controls.OfType<TextBox>().Count());
+                    Assert.NotNull(Find<PictureBox>(form, "pictureBox1").Image);
+                    var button = Find<Button>(form, "DisplayStatusButton");
+                    Assert.Equal("Activar Status", button.Text);
+
+                    // From the third scan on the switches become writes: master battery on.
+                    TestHub.Received();
+                    TestHub.WaitFor(() => TestHub.Writes().Any(w => w.Key == 12546 && w.Value[0] == 1));
+
+                    button.PerformClick();
+                    Assert.Equal("Desactivar Status", button.Text);
+                    TestHub.WaitFor(() => grid.Controls["I712"].BackColor == Color.Gold);
+                    Assert.Equal(Color.Gray, grid.Controls["I710"].BackColor);
+                    button.PerformClick();
+                    Assert.Equal("Activar Status", button.Text);
+                    Assert.True(grid.Controls.OfType<TextBox>().All(t => t.BackColor == Color.White));
+
+                    PeltaFen.Write(1545, (byte)5);
+                    var engine = Find<Label>(form, "aircraftEngineLabel");
+                    for (int i = 0; i < 50 && engine.Text != "Turboprop"; i++) System.Threading.Thread.Sleep(100);
+                    Assert.Equal("Turboprop", engine.Text);
+                    Assert.Equal(VFCockpit.AircraftType.Turboprop, VFCockpit.AircraftEngine);
+                }
+                finally
+                {
+                    form.Close();
+                    VFCockpit.AircraftEngine = VFCockpit.AircraftType.Piston;
+                }
+                Assert.False(VFCockpit.inputCheckTimer.Enabled);
+                Assert.False(VFCockpit.timerUpdateValues.Enabled);
+                var manager = typeof(VFCockpit).GetField("_I2CManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var port = (System.IO.Ports.SerialPort)manager.GetType().GetField("port", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+                Assert.False(port.IsOpen);
+            }
+        }
+    }
+}
