@@ -8,7 +8,7 @@ namespace SolvoRio.Models.VellaFen
     /// </summary>
     public class Anunciator
     {
-        public enum Estats { off, on };
+        public enum Estats { off, on }
 
         private static int fuelPumpOffset = 0x3104;
         private static byte fuelPumpResult = 0;
