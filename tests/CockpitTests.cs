@@ -57,9 +57,9 @@ namespace Tests
         [Fact]
         public void EngineTypePicksThePistonOrTurbopropMeaningOfTheSameKeys()
         {
-            Assert.Equal(new byte[] { 2, 0 }, Act(Inputs(0x714, 0x776), Inputs(), 2194));
             cockpit.doActions(Inputs(0x714, 0x776), Inputs());
             var piston = TestHub.Writes();
+            Assert.Equal(new byte[] { 2, 0 }, piston.Last(w => w.Key == 2194).Value);
             Assert.Contains(piston, w => w.Key == 14320 && w.Value.SequenceEqual(BitConverter.GetBytes(1.0)));
             Assert.DoesNotContain(piston, w => w.Key == 9272);
 

@@ -54,7 +54,6 @@ namespace TallaTec
         /// </summary>
         public void sendI2CReadComands()
         {
-            if (port == null || !port.IsOpen) throw new InvalidOperationException("The serial port is not open.");
             List<byte> datagram = new List<byte>();
             lock (thisLock)
             {
@@ -65,17 +64,22 @@ namespace TallaTec
                     datagram.AddRange(new byte[] { (byte)'R', (byte)command.address, (byte)command.count });
                 }
             }
-            port.Write(datagram.ToArray(), 0, datagram.Count);
+            writePort(datagram.ToArray());
         }
 
         public void sendI2CWriteCommand(I2CWriteCommand command)
         {
-            if (port == null || !port.IsOpen) throw new InvalidOperationException("The serial port is not open.");
             byte[] datagram = new byte[command.data.Length + 3];
             datagram[0] = (byte)'W';
             datagram[1] = (byte)command.address;
             datagram[2] = (byte)command.data.Length;
             for (int i = 0; i < command.data.Length; i++) datagram[i + 3] = (byte)command.data[i];
+            writePort(datagram);
+        }
+
+        private void writePort(byte[] datagram)
+        {
+            if (port == null || !port.IsOpen) throw new InvalidOperationException("The serial port is not open.");
             port.Write(datagram, 0, datagram.Length);
         }
 
