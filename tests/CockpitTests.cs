@@ -78,6 +78,11 @@ namespace Tests
             cockpit.readConnectHub();
             Assert.Equal(new byte[] { 0xFF, 0x3F, 0, 0 }, Act(Inputs(0x712, 0x773), Inputs(), 3048));
             Assert.Null(Act(Inputs(0x773), Inputs(), 3048));
+            // Standby ARM powers the battery bus, but the gear still follows the real switch.
+            cockpit.electricalSwitches(1, 0, 0, 0, 0);
+            TestHub.Received();
+            cockpit.landingGear(1);
+            Assert.DoesNotContain(TestHub.Writes(), w => w.Key == 3048);
 
             PeltaFen.Write(10292, 12.0);
             cockpit.readConnectHub();
@@ -98,6 +103,41 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 0 }, Act(Inputs(0x774), Inputs(), 3036));
             PeltaFen.Write(3036, 16000);
             Assert.Equal(BitConverter.GetBytes((short)16383), Act(Inputs(0x775), Inputs(), 3036));
+        }
+
+        [Fact]
+        public void GearLedsFollowTheSimulatorsGearLegs()
+        {
+            var manager = new I2CManager();
+            using (var board = new SerialBoard())
+            {
+                manager.InitSerialPort(SerialBoard.AppEnd, 57600, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
+                try
+                {
+                    PeltaFen.Write(10292, 24.0);
+                    foreach (int leg in new[] { 3052, 3056, 3060 }) PeltaFen.Write(leg, 16383);
+                    cockpit.masterBat(1);
+                    cockpit.readConnectHub();
+                    cockpit.setLandingGearLeds(manager, 0x20);
+                    Assert.Equal(new byte[] { 0x57, 0x20, 1, 0xF1 }, board.Read(4));
+                }
+                finally
+                {
+                    manager.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void HeldTrimButtonStepsAgainOnceTheTimerHasRun()
+        {
+            cockpit.rudderTrim(1, 0);
+            Assert.Equal(BitConverter.GetBytes((short)-409), TestHub.Writes().Single(w => w.Key == 3076).Value);
+            cockpit.rudderTrim(1, 0);
+            Assert.Empty(TestHub.Writes());
+            System.Threading.Thread.Sleep(300);
+            cockpit.rudderTrim(1, 0);
+            Assert.Single(TestHub.Writes(), w => w.Key == 3076);
         }
 
         bool SimChangeDetected()

@@ -18,6 +18,18 @@ namespace Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
+        /// <summary>The timers tick on the form's thread, so the wait pumps its messages.</summary>
+        static void Pump(Func<bool> condition)
+        {
+            bool met = false;
+            for (int i = 0; i < 500 && !(met = condition()); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(met);
+        }
+
         [Fact]
         public void ProgramStartsScansShowsStatusAndCloses()
         {
@@ -36,24 +48,28 @@ namespace Tests
                     Assert.NotNull(Find<PictureBox>(form, "pictureBox1").Image);
                     var button = Find<Button>(form, "DisplayStatusButton");
                     Assert.Equal("Activar Status", button.Text);
+                    var engine = Find<Label>(form, "aircraftEngineLabel");
+                    var threads = new HashSet<int>();
+                    engine.TextChanged += (s, e) => threads.Add(Environment.CurrentManagedThreadId);
+                    grid.Controls["I712"].BackColorChanged += (s, e) => threads.Add(Environment.CurrentManagedThreadId);
 
                     // From the third scan on the switches become writes: master battery on.
                     TestHub.Received();
-                    TestHub.WaitFor(() => TestHub.Writes().Any(w => w.Key == 12546 && w.Value[0] == 1));
+                    Pump(() => TestHub.Writes().Any(w => w.Key == 12546 && w.Value[0] == 1));
 
                     button.PerformClick();
                     Assert.Equal("Desactivar Status", button.Text);
-                    TestHub.WaitFor(() => grid.Controls["I712"].BackColor == Color.Gold);
+                    Pump(() => grid.Controls["I712"].BackColor == Color.Gold);
                     Assert.Equal(Color.Gray, grid.Controls["I710"].BackColor);
                     button.PerformClick();
                     Assert.Equal("Activar Status", button.Text);
                     Assert.True(grid.Controls.OfType<TextBox>().All(t => t.BackColor == Color.White));
 
                     PeltaFen.Write(1545, (byte)5);
-                    var engine = Find<Label>(form, "aircraftEngineLabel");
-                    for (int i = 0; i < 50 && engine.Text != "Turboprop"; i++) System.Threading.Thread.Sleep(100);
-                    Assert.Equal("Turboprop", engine.Text);
+                    Pump(() => engine.Text == "Turboprop");
                     Assert.Equal(VFCockpit.AircraftType.Turboprop, VFCockpit.AircraftEngine);
+                    // Every control is written on the form's own thread.
+                    Assert.Equal(new[] { Environment.CurrentManagedThreadId }, threads);
                 }
                 finally
                 {

@@ -97,13 +97,13 @@ namespace TallaTec
         {
             try
             {
-                // The copy overwrites the existing config with the backup. Any failure, such as a
-                // missing backup, is silently ignored.
+                // The copy overwrites the existing config with the backup. A failure, such as a
+                // missing backup, is shown to the user.
                 File.Copy(configFile.ReadSetting("AeroSystemsConfigBackupPath"), configFile.ReadSetting("AeroSystemsConfigPath"), true);
             }
-            catch
+            catch (Exception ex)
             {
-                //nothing
+                MessageBox.Show(ex.Message, "Error");
             }
         }
 
@@ -114,29 +114,30 @@ namespace TallaTec
                 bool found = false;
                 try
                 {
-                    // The using block disposes the Process object once the window is placed, but
-                    // the field keeps the reference that StopProcess later receives.
-                    using (teamViewerProc = new Process())
-                    {
-                        teamViewerProc.StartInfo.FileName = teamviewerPath;
-                        teamViewerProc.Start();
+                    // The Process object is kept undisposed in the field, so that StopProcess can
+                    // end the program on the next call.
+                    teamViewerProc = new Process();
+                    teamViewerProc.StartInfo.FileName = teamviewerPath;
+                    teamViewerProc.Start();
+                    teamViewerStatus = 1;
 
-                        // Polls until the launched process has a main window, then moves it. The
-                        // loop has no delay and ends only on a nonzero handle or an exception,
-                        // which the empty catch swallows.
-                        while (!found)
+                    // Polls until the launched process has a main window, then moves it. The
+                    // loop has no delay and ends only on a nonzero handle or an exception; one
+                    // after a successful start is swallowed.
+                    while (!found)
+                    {
+                        IntPtr pHandle = teamViewerProc.MainWindowHandle;
+                        if (pHandle != IntPtr.Zero)
                         {
-                            IntPtr pHandle = teamViewerProc.MainWindowHandle;
-                            if (pHandle != IntPtr.Zero)
-                            {
-                                KeysMouseEmulator.setWindowPosition(pHandle, teamViewerCoordX, teamViewerCoordY);
-                                found = true;
-                            }
+                            KeysMouseEmulator.setWindowPosition(pHandle, teamViewerCoordX, teamViewerCoordY);
+                            found = true;
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // A program that could not be started is shown to the user.
+                    if (teamViewerStatus == 0) MessageBox.Show(ex.Message, "Error");
                 }
             }
             else

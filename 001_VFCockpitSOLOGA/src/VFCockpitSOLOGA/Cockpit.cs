@@ -81,6 +81,7 @@ namespace VFCockpitSOLOGA
         public Cockpit(TallaTec.ConfigurationFile config, TallaTec.I2CManager _I2C)
         {
             this.I2C = _I2C;
+            trimTimer.Elapsed += new ElapsedEventHandler(trimTimer_Tick);
         }
 
 
@@ -99,6 +100,9 @@ namespace VFCockpitSOLOGA
             PeltaFen.Read(2988, ref innerLed);
             PeltaFen.Read(2990, ref middleLed);
             PeltaFen.Read(2992, ref outerLed);
+            PeltaFen.Read(3052, ref LGearNose);
+            PeltaFen.Read(3060, ref LGearLeft);
+            PeltaFen.Read(3056, ref LGearRight);
             // Two bytes read little-endian into the flap detent step; flapsUp and flapsDw move by
             // this amount, so a zero value makes them write the current position back unchanged.
             var tempBuffer = PeltaFen.Read(15354, 2);
@@ -1005,12 +1009,13 @@ namespace VFCockpitSOLOGA
         public void electricalSwitches(int stbARM, int masterAlt, int masterBat, int avionicsBus1, int avionicsBus2)
         {
             int masterBatTemp = 0;
-            this.masterBatterySwitch = masterBat;
             masterBatTemp = masterBat;
             // Standby ARM powers the battery bus even with the master battery off. The cached
-            // masterBatterySwitch still holds the real switch, which gates gear and flaps.
+            // masterBatterySwitch is set back to the real switch afterwards, since it gates gear
+            // and flaps.
             if (stbARM == 1) masterBatTemp = 1;
             this.masterALT_BAT(masterAlt, masterBatTemp);
+            this.masterBatterySwitch = masterBat;
             // Avionics power needs both bus switches and the real master battery switch; standby
             // ARM alone does not power it.
             if (avionicsBus1 == 1 && avionicsBus2 == 1 && masterBat == 1)

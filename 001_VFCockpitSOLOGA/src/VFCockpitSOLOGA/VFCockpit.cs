@@ -61,10 +61,6 @@ namespace VFCockpitSOLOGA {
 
         public VFCockpit() {
             InitializeComponent();
-            // Every System.Timers.Timer handler runs on a pool thread and writes to controls
-            // directly (labels, text box colours). This line lets those writes run without
-            // marshalling to the UI thread.
-            CheckForIllegalCrossThreadCalls = false;
             dataInFlag = false;
 
             //Inicializar Manejador de I2C
@@ -107,7 +103,7 @@ namespace VFCockpitSOLOGA {
                 }
             } catch (Exception E) {
                 MessageBox.Show(E.Message, "Error");
-                System.Windows.Forms.Application.Exit();
+                Environment.Exit(1);
             }
             //Inicializar vectores de datos I2C a leer.
             try {
@@ -127,6 +123,8 @@ namespace VFCockpitSOLOGA {
             //Inicializar timer para chequeo de cambios en el array. (Cada 15 milisegundos)
             //Backup Timer.
             inputCheckTimer = new System.Timers.Timer();
+            // The timers that touch controls tick on the UI thread, one tick at a time.
+            inputCheckTimer.SynchronizingObject = this;
             inputCheckTimer.Elapsed += new ElapsedEventHandler(this.inputCheckTimer_Tick); // Everytime timer ticks, inputCheckTimer_Tick will be called
             inputCheckTimer.Interval = 15;              // Timer will tick every 15 ms
 
@@ -148,6 +146,7 @@ namespace VFCockpitSOLOGA {
             timerUpdateValues.Enabled = false;
 
             timerUpdateValues_3seconds = new System.Timers.Timer();
+            timerUpdateValues_3seconds.SynchronizingObject = this;
             timerUpdateValues_3seconds.Elapsed += new ElapsedEventHandler(this.timerUpdateValues_3seconds_Tick);
             timerUpdateValues_3seconds.Interval = 3000; // ITS in milliseconds 
             timerUpdateValues_3seconds.Enabled = false;
