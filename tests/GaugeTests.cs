@@ -88,6 +88,14 @@ namespace Tests
             Assert.Equal(224.8, Airspeed.angleActualGeneric600Agulla1, 0.01);
             Assert.Equal(330, Airspeed.angleActualBaron58Agulla1, 0.01);
             Assert.Equal(345, Airspeed.angleActualEagletp92, 0.01);
+
+            // The Baron's scale rises without a step back at 40 and 135 knots.
+            foreach (var point in new[] { Tuple.Create(40, 10.0), Tuple.Create(135, 170.55), Tuple.Create(260, 328.675) })
+            {
+                PeltaFen.Write(700, point.Item1 * 128);
+                Settle(Airspeed.updateValues, Airspeed.update);
+                Assert.Equal(point.Item2, Airspeed.angleActualBaron58Agulla1, 0.01);
+            }
         }
 
         [Fact]
@@ -151,7 +159,7 @@ namespace Tests
             PeltaFen.Write(0x2F78, -30.0);
             Attitude.updateValues();
             Attitude.update();
-            Assert.Equal(356.25, Attitude.angleActualBank, 0.01);
+            Assert.Equal(350, Attitude.angleActualBank, 0.01);
             Settle(Attitude.updateValues, Attitude.update);
             Assert.Equal(330, Attitude.angleActualBank, 0.01);
         }
@@ -217,6 +225,19 @@ namespace Tests
             }
             Assert.Equal("V", Clock.fText);
             Assert.Equal("284", Clock.sevenSegment7 + Clock.sevenSegment8 + Clock.sevenSegment9);
+
+            // Below zero only the tens digit carries the minus sign: -15 C, then -30 C as -22 F.
+            foreach (var step in new[] { Tuple.Create(-15, "C", "-1", "5"), Tuple.Create(-30, "F", "-2", "2") })
+            {
+                PeltaFen.Write(0xE8C, (short)(step.Item1 * 256));
+                foreach (byte button in new byte[] { 1, 0 })
+                {
+                    PeltaFen.Write(0x500B, button);
+                    Settle(Clock.updateValues, Clock.update, 1);
+                }
+                Assert.Equal(step.Item2, Clock.fText);
+                Assert.Equal(new[] { step.Item3, step.Item4 }, new[] { Clock.sevenSegment7, Clock.sevenSegment8 });
+            }
         }
 
         [Fact]
@@ -267,6 +288,20 @@ namespace Tests
             Settle(Egt_FuelFlow.updateValues, Egt_FuelFlow.update, 3000);
             Assert.Equal(50, Egt_FuelFlow.angleActualFuelFlow, 0.01);
             BoostPump(0);
+
+            // A rich mixture at altitude adds 1000 to the EGT, then swings it slowly by up to 10.
+            PeltaFen.Write(0x3324, 2000);
+            PeltaFen.Write(0x0890, (short)9000);
+            Settle(Egt_FuelFlow.updateValues, Egt_FuelFlow.update, 2500);
+            double min = 0, max = -91;
+            for (int i = 0; i < 700; i++)
+            {
+                Settle(Egt_FuelFlow.updateValues, Egt_FuelFlow.update, 1);
+                min = Math.Min(min, Egt_FuelFlow.angleActualEgt);
+                max = Math.Max(max, Egt_FuelFlow.angleActualEgt);
+            }
+            Assert.Equal(1900 / -45.0, min, 0.02);
+            Assert.Equal(1890.5 / -45.0, max, 0.02);
         }
 
         [Fact]

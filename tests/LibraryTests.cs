@@ -46,6 +46,13 @@ namespace Tests
                 PeltaFen.WriteDirect(50, new byte[] { 7, 8 });
                 Assert.Equal(new byte[] { 7, 8 }, new[] { PeltaFen.getAll()[50], PeltaFen.getAll()[51] });
                 Assert.Equal(new byte[] { 7, 8 }, PeltaFen.Read(46, 2));
+
+                // A reset clears the values and keeps the padding.
+                PeltaFen.reset();
+                PeltaFen.reset();
+                PeltaFen.Write(30, 5);
+                Assert.Equal(0, PeltaFen.getAll()[50]);
+                Assert.Equal(5, PeltaFen.getAll()[34]);
             }
             finally
             {

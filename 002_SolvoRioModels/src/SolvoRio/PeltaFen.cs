@@ -20,14 +20,13 @@ namespace SolvoRio
         public static void initialize(int size = 65536, int padding = 0)
         {
             PeltaFen.PeltaFenRegistry = new byte[size];
-            if (padding != 0) PeltaFen.padding = padding - 1; else padding = 0;
+            if (padding != 0) PeltaFen.padding = padding - 1; else PeltaFen.padding = 0;
             initialized = true;
         }
 
         public static void reset()
         {
             PeltaFen.PeltaFenRegistry = new byte[PeltaFen.PeltaFenRegistry.Length];
-            if (padding != 0) padding--; else padding = 0;
             initialized = true;
         }
 

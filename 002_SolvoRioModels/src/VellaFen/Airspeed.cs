@@ -188,7 +188,7 @@ namespace SolvoRio.Models.VellaFen
             // Baron 58
             if (Airspeed.airspeed < 41)
             {
-                Airspeed.angleObjectiuBaron58Agulla1 = Airspeed.airspeed * 0.6f;
+                Airspeed.angleObjectiuBaron58Agulla1 = Airspeed.airspeed * 0.25f;
             }
             else if (Airspeed.airspeed > 40 & Airspeed.airspeed < 135)
             {
@@ -196,7 +196,7 @@ namespace SolvoRio.Models.VellaFen
             }
             else if (Airspeed.airspeed >= 135 & Airspeed.airspeed < 261)
             {
-                Airspeed.angleObjectiuBaron58Agulla1 = 165f + ((Airspeed.airspeed - 135) * 1.8f);
+                Airspeed.angleObjectiuBaron58Agulla1 = 170.55f + ((Airspeed.airspeed - 135) * 1.265f);
             }
             else if (Airspeed.airspeed >= 261)
             {

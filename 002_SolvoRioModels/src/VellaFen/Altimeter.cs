@@ -93,7 +93,7 @@ namespace SolvoRio.Models.VellaFen
             switch (Altimeter.unitatActual)
             {
                 case Unitats.hpa:
-                    Altimeter.angleObjectiuQnhHpa = 360 - ((Altimeter.angleObjectiuQnh - 950) * 2);
+                    Altimeter.angleObjectiuQnhHpa = System.Math.Max(360 - ((Altimeter.angleObjectiuQnh - 950) * 2), 120.25f);
 
                     break;
 

@@ -343,11 +343,11 @@ namespace SolvoRio.Models.VellaFen
             else if (angleActualBankFD < 80 & angleActualBankFD >= 0 & (angleObjectiuBankFD <= 360 & angleObjectiuBankFD > 320)) { difBankFD = 0 - angleActualBankFD - (360 - angleObjectiuBankFD); }
             else { difBankFD = angleObjectiuBankFD - angleActualBankFD; }
             // Bank de l'avió + Flight director
-            angleActualBank_Temp = angleActualBank_Temp + (difBank / 8);
+            angleActualBank_Temp = angleActualBank_Temp + (difBank / 3);
             if (angleActualBank_Temp > 360) { angleActualBank_Temp = angleActualBank_Temp - 360; }
             else if (angleActualBank_Temp < 0) { angleActualBank_Temp = 360 + angleActualBank_Temp; }
             angleActualBank = angleActualBank_Temp;
-            angleActualBankFD_Temp = angleActualBankFD_Temp + (difBankFD / 3);
+            angleActualBankFD_Temp = angleActualBankFD_Temp + (difBankFD / 8);
             if (angleActualBankFD_Temp > 360) { angleActualBankFD_Temp = angleActualBankFD_Temp - 360; }
             else if (angleActualBankFD_Temp < 0) { angleActualBankFD_Temp = 360 + angleActualBankFD_Temp; }
             angleActualBankFD = angleActualBankFD_Temp;

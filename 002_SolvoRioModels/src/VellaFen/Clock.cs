@@ -267,10 +267,11 @@ namespace SolvoRio.Models.VellaFen
                     if (temp < 0)
                     {
                         // The digits are the tens value and the units remainder; for example 22
-                        // gives 2 and 2.
+                        // gives 2 and 2. Below zero only the tens digit carries the minus sign, so
+                        // -15 gives -1 and 5.
                         intTemp = temp / 10;
-                        sevenSegment7 = Convert.ToString(intTemp);
-                        sevenSegment8 = Convert.ToString((int)((((decimal)temp / 10) - intTemp) * 10));
+                        sevenSegment7 = "-" + Convert.ToString(-intTemp);
+                        sevenSegment8 = Convert.ToString((int)((intTemp - ((decimal)temp / 10)) * 10));
                     }
                     else
                     {
@@ -287,8 +288,8 @@ namespace SolvoRio.Models.VellaFen
                     if (temp < 0)
                     {
                         intTemp = temp / 10;
-                        sevenSegment7 = Convert.ToString(intTemp);
-                        sevenSegment8 = Convert.ToString((int)((((decimal)temp / 10) - intTemp) * 10));
+                        sevenSegment7 = "-" + Convert.ToString(-intTemp);
+                        sevenSegment8 = Convert.ToString((int)((intTemp - ((decimal)temp / 10)) * 10));
                     }
                     else
                     {

@@ -113,9 +113,9 @@ namespace SolvoRio.Models.VellaFen
 
 
 
-            // The eased extra EGT is added before the -45 divisor, so 1000 extra moves the needle
-            // about 22 further.
-            egtAgulla = (egtResult + incrementEgtActual) / -45;
+            // The eased extra EGT and its swing are added before the -45 divisor, so 1000 extra
+            // moves the needle about 22 further.
+            egtAgulla = (egtResult + incrementEgtActual + oscilacioEgtActual) / -45;
 
             if (egtAgulla > 0) egtAgulla = 0;
             else if (egtAgulla < -91) egtAgulla = -91;
@@ -164,11 +164,11 @@ namespace SolvoRio.Models.VellaFen
             if (oscilacioEgtFlag)
             {
                 // Follows its target one ninety-sixth of the gap per call, flipping the target
-                // between -10 and 0 to make a slow swing.
+                // between -10 and 0 near each end to make a slow swing.
                 oscilacioEgtActual += (oscilacioEgtObjectiu - oscilacioEgtActual) / 96.0f;
 
                 if (oscilacioEgtActual <= -9.5) oscilacioEgtObjectiu = 0;
-                else oscilacioEgtObjectiu = -10;
+                else if (oscilacioEgtActual >= -0.5) oscilacioEgtObjectiu = -10;
             }
             else
             {
@@ -186,10 +186,6 @@ namespace SolvoRio.Models.VellaFen
                 else
                     incrementEgtActual += Math.Max((incrementEgtObjectiu - incrementEgtActual) / 128.0f, -0.5f);
             }
-
-            // The swing is added to the increment itself, so it builds over calls rather than
-            // riding on top.
-            incrementEgtActual += oscilacioEgtActual;
 
             incrementPumpActual += (incrementPumpObjectiu - incrementPumpActual) / 128.0f;
 

@@ -202,7 +202,7 @@ namespace SolvoRio.Models.VellaFen
             {
                 posicioGs = (double)gsResult / (0x77); //0x77 es el numero del que convertirem el resultat de la RAM per a pasarlo a percentatge
             }
-            else if (gsResult > 0x77)
+            else if ((gsResult > 0x77) & (navFlagResult != 0))
             {
                 posicioGs = ((double)gsResult - 255) / (0x77); //0x77 es el numero del que convertirem el resultat de la RAM per a pasarlo a percentatge
             }

@@ -100,24 +100,22 @@ namespace SolvoRio.Models.VellaFen
              //escala 1
             if (vsiResult2 >= 0 && vsiResult2 <= 500)
             {
-                // Values strictly between 500 and 501, or between 1000 and 1001, match no range
-                // and keep the previous target.
                 angleObjectiuVsi40 = vsiResult2 * 0.07f;
                 angleObjectiuVsi60 = vsiResult2 * 0.07f;
             }
-            else if (vsiResult2 >= 501 && vsiResult2 <= 1000)
+            else if (vsiResult2 > 500 && vsiResult2 <= 1000)
             {
                 angleObjectiuVsi40 = 35 + ((vsiResult2 - 500) * 0.088f);
                 angleObjectiuVsi60 = 35 + ((vsiResult2 - 500) * 0.088f);
             }
             //escala 2
-            if (vsiResult2 >= 1001 && vsiResult2 <= 4000)
+            if (vsiResult2 > 1000 && vsiResult2 <= 4000)
             {
                 // Both scales meet at 79 for 1000. At 2000 the 40 scale gives 110 and the 60 scale
                 // gives 97.6. At their own limits (4000 and 6000) each reaches about 172.
                 angleObjectiuVsi40 = 79 +  ((vsiResult2 - 1000) * 0.031f);
             }
-            if (vsiResult2 >= 1001 && vsiResult2 <= 6000)
+            if (vsiResult2 > 1000 && vsiResult2 <= 6000)
             {
                 angleObjectiuVsi60 = 79 + ((vsiResult2 - 1000) * 0.0186f);
             }
@@ -135,17 +133,17 @@ namespace SolvoRio.Models.VellaFen
                 angleObjectiuVsi40 = vsiResult2 * 0.07f;
                 angleObjectiuVsi60 = vsiResult2 * 0.07f;
             }
-            else if (vsiResult2 <= -501 && vsiResult2 >= -1000)
+            else if (vsiResult2 < -500 && vsiResult2 >= -1000)
             {
                 angleObjectiuVsi40 = -35 + ((vsiResult2 + 500) * 0.088f);
                 angleObjectiuVsi60 = -35 + ((vsiResult2 + 500) * 0.088f);
             }
             //escala 2
-            if (vsiResult2 <= -1001 && vsiResult2 >= -4000)
+            if (vsiResult2 < -1000 && vsiResult2 >= -4000)
             {
                 angleObjectiuVsi40 = -79 + ((vsiResult2 +1000) * 0.031f);
             }
-            if (vsiResult2 <= -1001 && vsiResult2 >= -6000)
+            if (vsiResult2 < -1000 && vsiResult2 >= -6000)
             {
                 angleObjectiuVsi60 = -79 + ((vsiResult2 + 1000) * 0.0186f);
             }

@@ -23,6 +23,7 @@ namespace SolvoRio.Network.v20
         {
             VFReceiver.substribeStream = substribeStream;
             VFReceiver.listenPort = port;
+            VFReceiver.running = true;
             VFReceiver.udpListen = new UdpClient(listenPort);
             VFReceiver.udpListenInstruccions = new UdpClient(listenPort + 2);
             VFReceiver.udpSend = new UdpClient(listenPort + 100);
@@ -45,6 +46,9 @@ namespace SolvoRio.Network.v20
             {
                 VFReceiver.running = false;
                 udpListen.Close();
+                udpListenInstruccions.Close();
+                udpSend.Close();
+                timeoutConnection.Stop();
                 SolvoRio.PeltaFen.timerUpdateValues.Stop();
             }
             catch (Exception) { }
@@ -114,6 +118,7 @@ namespace SolvoRio.Network.v20
                 VFReceiver.timeoutConnection.Start();
             }
             catch (Exception) {
+                if (VFReceiver.running) VFReceiver.timeoutConnection.Start();
             }
 
             if (VFReceiver.running)
