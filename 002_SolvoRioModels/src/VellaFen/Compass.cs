@@ -60,11 +60,14 @@ namespace SolvoRio.Models.VellaFen
         private static void easing()
         {
             #region ASI
-            // Wrap-aware easing over 0..1: from 0.95 to 0.05 the step is +0.1, not -0.9. It moves
-            // 1/8 of the gap per call, then the result is wrapped back into 0..1.
+            // Wrap-aware easing over 0..1: from 0.95 to 0.05 the step is +0.1, not -0.9, and any gap
+            // over half a turn goes the short way round. It moves 1/8 of the gap per call, then the
+            // result is wrapped back into 0..1.
             if (angleActualCompass > 0.9 & angleActualCompass <= 1 & (angleObjectiuCompass >= 0 & angleObjectiuCompass < 0.1)) { difCompass = 1 - angleActualCompass + angleObjectiuCompass; }
             else if (angleActualCompass < 0.1 & angleActualCompass >= 0 & (angleObjectiuCompass <= 1 & angleObjectiuCompass > 0.9)) { difCompass = 0 - angleActualCompass - (1 - angleObjectiuCompass); }
             else { difCompass = angleObjectiuCompass - angleActualCompass; }
+            if (difCompass > 0.5) { difCompass = difCompass - 1; }
+            else if (difCompass < -0.5) { difCompass = difCompass + 1; }
             angleActualCompass_Temp = angleActualCompass_Temp + (difCompass / 8);
             if (angleActualCompass_Temp > 1) { angleActualCompass_Temp = angleActualCompass_Temp - 1; }
             else if (angleActualCompass_Temp < 0) { angleActualCompass_Temp = 1 + angleActualCompass_Temp; }
