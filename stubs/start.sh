@@ -13,7 +13,7 @@ if [ -z "${SERIAL_APP:-}" ]; then
 fi
 switches=$(readlink -f "${1:-$here/switches.txt}")
 values=$(readlink -f "${2:-$here/values.txt}")
-bin="$top/001_VFCockpitSOLOGA/bin/Debug/net48"
+bin="$top/VFCockpitSOLOGA/bin/Debug/net48"
 mono "$here/PanelBoard/bin/Debug/net48/PanelBoard.exe" "$SERIAL_BOARD" "$switches" &
 board=$!
 mono "$here/ConnectHub/bin/Debug/net48/ConnectHub.exe" "$values" &
