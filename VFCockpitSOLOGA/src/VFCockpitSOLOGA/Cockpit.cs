@@ -278,7 +278,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)9272, aux4Byte);
+            VFReceiver.sendWrite(9272, aux4Byte);
         }
 
         private void B737_VS_UP()
@@ -287,25 +287,25 @@ namespace VFCockpitSOLOGA
             // The value is held between -79 and 60 across calls; each step writes command 2 first,
             // then the new value.
             if (B737VSMCP > 60) B737VSMCP = 60;
-            VFReceiver.sendWrite((short)0x7370, new byte[] { 2 });
+            VFReceiver.sendWrite(0x7370, new byte[] { 2 });
             aux2Byte = BitConverter.GetBytes((Int16)B737VSMCP);
-            VFReceiver.sendWrite((short)0x7371, aux2Byte);
+            VFReceiver.sendWrite(0x7371, aux2Byte);
         }
         
         private void B737_VS_DN()
         {
             B737VSMCP = B737VSMCP - 1;
             if (B737VSMCP < -79) B737VSMCP = -79;
-            VFReceiver.sendWrite((short)0x7370, new byte[] { 2 });
+            VFReceiver.sendWrite(0x7370, new byte[] { 2 });
             aux2Byte = BitConverter.GetBytes((Int16)B737VSMCP);
-            VFReceiver.sendWrite((short)0x7371, aux2Byte);
+            VFReceiver.sendWrite(0x7371, aux2Byte);
         }
 
         private void EfisPower(int status)
         {
             aux2Byte[0] = (byte)status;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)3674, aux2Byte);
+            VFReceiver.sendWrite(3674, aux2Byte);
         }
 
         public void fuelSelectorMultiEngine(int leftOFF, int leftCross, int rightOff, int rightCross)
@@ -325,7 +325,7 @@ namespace VFCockpitSOLOGA
             // command.
             if (netCmd != cmd_B737ADFLeft)
             {
-                VFReceiver.sendWrite((short)0x7370, new byte[] { (byte)netCmd });
+                VFReceiver.sendWrite(0x7370, new byte[] { (byte)netCmd });
                 cmd_B737ADFLeft = netCmd;
             }
         }
@@ -339,7 +339,7 @@ namespace VFCockpitSOLOGA
             if (adf == 0 && vor == 1) netCmd = 42;
             if (netCmd != cmd_B737ADFRight)
             {
-                VFReceiver.sendWrite((short)0x7370, new byte[] { (byte)netCmd });
+                VFReceiver.sendWrite(0x7370, new byte[] { (byte)netCmd });
                 cmd_B737ADFRight = netCmd;
             }
         }
@@ -359,7 +359,7 @@ namespace VFCockpitSOLOGA
             // With every non-zero detent off the result is 0, whatever pos0 holds.
             if (posArm == 0 && pos25 == 0 && pos50 == 0 && pos75 == 0 && posMax == 0) auxInt32Temp = 0;
             aux4Byte = BitConverter.GetBytes(auxInt32Temp);
-            VFReceiver.sendWrite((short)3024, aux4Byte);
+            VFReceiver.sendWrite(3024, aux4Byte);
         }
 
         public void turboFanHydraulicSwitches(int hydrLeft, int hydrRight)
@@ -369,7 +369,7 @@ namespace VFCockpitSOLOGA
             // Packs two switches into bits: left is bit 0, right is bit 1, e.g. both on gives 3.
             switchPos = hydrLeft + (hydrRight * 2);
 
-            VFReceiver.sendWrite((short)13342, new byte[] { (byte)switchPos });
+            VFReceiver.sendWrite(13342, new byte[] { (byte)switchPos });
         }
 
         public void turboFanStartEngine1(int magnetoLeft, int altLeft)
@@ -395,7 +395,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2194, aux2Byte);
+            VFReceiver.sendWrite(2194, aux2Byte);
             
         }
 
@@ -411,7 +411,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2346, aux2Byte);
+            VFReceiver.sendWrite(2346, aux2Byte);
 
         }
 
@@ -422,7 +422,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)8332, aux4Byte);
+            VFReceiver.sendWrite(8332, aux4Byte);
         
         }
 
@@ -433,14 +433,14 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)8588, aux4Byte);
+            VFReceiver.sendWrite(8588, aux4Byte);
         
         }
 
         public void wingAntiIce(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)13181, aux1Byte);
+            VFReceiver.sendWrite(13181, aux1Byte);
         }
 
         public void fuelValveLeft(int status)
@@ -449,7 +449,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)13712, aux4Byte);
+            VFReceiver.sendWrite(13712, aux4Byte);
         }
 
         public void fuelValveRight(int status)
@@ -458,7 +458,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)13716, aux4Byte);
+            VFReceiver.sendWrite(13716, aux4Byte);
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace VFCockpitSOLOGA
                 if (pos > 16383) pos = 16383;
                 if (pos < -16383) pos = -16383;
                 aux2Byte = BitConverter.GetBytes((Int16)pos);
-                VFReceiver.sendWrite((short)3008, aux2Byte);
+                VFReceiver.sendWrite(3008, aux2Byte);
             }
         }
 
@@ -489,7 +489,7 @@ namespace VFCockpitSOLOGA
                 if (pos > 16383) pos = 16383;
                 if (pos < -16383) pos = -16383;
                 aux2Byte = BitConverter.GetBytes((Int16)pos);
-                VFReceiver.sendWrite((short)3076, aux2Byte);
+                VFReceiver.sendWrite(3076, aux2Byte);
             }
         }
 
@@ -509,7 +509,7 @@ namespace VFCockpitSOLOGA
                     if (temp > 16383) temp = 16383;
                     if (temp < -16383) temp = -16383;
                     aux2Byte = BitConverter.GetBytes((Int16)temp);
-                    VFReceiver.sendWrite((short)3076, aux2Byte);
+                    VFReceiver.sendWrite(3076, aux2Byte);
                     trimTimer.Enabled = true;
                 }
 
@@ -520,7 +520,7 @@ namespace VFCockpitSOLOGA
                     if (temp > 16383) temp = 16383;
                     if (temp < -16383) temp = -16383;
                     aux2Byte = BitConverter.GetBytes((Int16)temp);
-                    VFReceiver.sendWrite((short)3076, aux2Byte);
+                    VFReceiver.sendWrite(3076, aux2Byte);
                     trimTimer.Enabled = true;
                 }
 
@@ -535,7 +535,7 @@ namespace VFCockpitSOLOGA
                         if (temp > 16383) temp = 16383;
                         if (temp < -16383) temp = -16383;
                         aux2Byte = BitConverter.GetBytes((Int16)temp);
-                        VFReceiver.sendWrite((short)3076, aux2Byte);
+                        VFReceiver.sendWrite(3076, aux2Byte);
                         trimTimer.Enabled = true;
                     }
 
@@ -546,7 +546,7 @@ namespace VFCockpitSOLOGA
                         if (temp > 16383) temp = 16383;
                         if (temp < -16383) temp = -16383;
                         aux2Byte = BitConverter.GetBytes((Int16)temp);
-                        VFReceiver.sendWrite((short)3076, aux2Byte);
+                        VFReceiver.sendWrite(3076, aux2Byte);
                         trimTimer.Enabled = true;
                     }
                 }
@@ -574,7 +574,7 @@ namespace VFCockpitSOLOGA
                     if (temp > 16383) temp = 16383;
                     if (temp < -16383) temp = -16383;
                     aux2Byte = BitConverter.GetBytes((Int16)temp);
-                    VFReceiver.sendWrite((short)3074, aux2Byte);
+                    VFReceiver.sendWrite(3074, aux2Byte);
                     trimTimer.Enabled = true;
                 }
 
@@ -585,7 +585,7 @@ namespace VFCockpitSOLOGA
                     if (temp > 16383) temp = 16383;
                     if (temp < -16383) temp = -16383;
                     aux2Byte = BitConverter.GetBytes((Int16)temp);
-                    VFReceiver.sendWrite((short)3074, aux2Byte);
+                    VFReceiver.sendWrite(3074, aux2Byte);
                     trimTimer.Enabled = true;
                 }
 
@@ -598,7 +598,7 @@ namespace VFCockpitSOLOGA
                         if (temp > 16383) temp = 16383;
                         if (temp < -16383) temp = -16383;
                         aux2Byte = BitConverter.GetBytes((Int16)temp);
-                        VFReceiver.sendWrite((short)3074, aux2Byte);
+                        VFReceiver.sendWrite(3074, aux2Byte);
                         trimTimer.Enabled = true;
                     }
 
@@ -609,7 +609,7 @@ namespace VFCockpitSOLOGA
                         if (temp > 16383) temp = 16383;
                         if (temp < -16383) temp = -16383;
                         aux2Byte = BitConverter.GetBytes((Int16)temp);
-                        VFReceiver.sendWrite((short)3074, aux2Byte);
+                        VFReceiver.sendWrite(3074, aux2Byte);
                         trimTimer.Enabled = true;
                     }
                 }
@@ -642,7 +642,7 @@ namespace VFCockpitSOLOGA
             auxTemp = BitConverter.GetBytes(temp);
             aux2Byte[0] = auxTemp[0];
             aux2Byte[1] = auxTemp[1];
-            VFReceiver.sendWrite((short)3036, aux2Byte);
+            VFReceiver.sendWrite(3036, aux2Byte);
         }
 
         public void flapsDw()
@@ -655,18 +655,18 @@ namespace VFCockpitSOLOGA
             auxTemp = BitConverter.GetBytes(temp);
             aux2Byte[0] = auxTemp[0];
             aux2Byte[1] = auxTemp[1];
-            VFReceiver.sendWrite((short)3036, new byte[] { aux2Byte[0], aux2Byte[1] });
+            VFReceiver.sendWrite(3036, new byte[] { aux2Byte[0], aux2Byte[1] });
         }
 
         public void pitotHeat(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)668, aux1Byte);
+            VFReceiver.sendWrite(668, aux1Byte);
         }
         public void altStaticAir(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)667, aux1Byte);
+            VFReceiver.sendWrite(667, aux1Byte);
         }
 
         public void landingGear(int status)
@@ -683,7 +683,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = auxTemp[1];
                 aux4Byte[2] = auxTemp[2];
                 aux4Byte[3] = auxTemp[3];
-                VFReceiver.sendWrite((short)3048, aux4Byte);
+                VFReceiver.sendWrite(3048, aux4Byte);
             }
         }
 
@@ -703,7 +703,7 @@ namespace VFCockpitSOLOGA
             auxTemp = BitConverter.GetBytes(lights);
             aux2Byte[0] = auxTemp[0];
             aux2Byte[1] = auxTemp[1];
-            VFReceiver.sendWrite((short)3340, aux2Byte);
+            VFReceiver.sendWrite(3340, aux2Byte);
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace VFCockpitSOLOGA
             auxTemp = BitConverter.GetBytes(lights);
             aux2Byte[0] = auxTemp[0];
             aux2Byte[1] = auxTemp[1];
-            VFReceiver.sendWrite((short)3340, aux2Byte);
+            VFReceiver.sendWrite(3340, aux2Byte);
         }
 
         public void parkingBrake(int status)
@@ -732,7 +732,7 @@ namespace VFCockpitSOLOGA
             auxTemp = BitConverter.GetBytes(status);
             aux2Byte[0] = auxTemp[0];
             aux2Byte[1] = auxTemp[1];
-            VFReceiver.sendWrite((short)3016, aux2Byte);
+            VFReceiver.sendWrite(3016, aux2Byte);
         }
 
         public void propSync(int status)
@@ -741,19 +741,19 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)11976, aux4Byte);
+            VFReceiver.sendWrite(11976, aux4Byte);
         }
 
         public void propDeice(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)13180, aux1Byte);
+            VFReceiver.sendWrite(13180, aux1Byte);
         }
 
         public void fuelPump(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)12548, aux1Byte);
+            VFReceiver.sendWrite(12548, aux1Byte);
         }
 
         public void masterAvionics(int status)
@@ -764,7 +764,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)11904, aux4Byte);
+                VFReceiver.sendWrite(11904, aux4Byte);
             }
             else if (status == 1)
             {
@@ -772,7 +772,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)11904, aux4Byte);
+                VFReceiver.sendWrite(11904, aux4Byte);
             }
         }
 
@@ -840,18 +840,18 @@ namespace VFCockpitSOLOGA
         public void controlClock(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)20493, aux1Byte);
+            VFReceiver.sendWrite(20493, aux1Byte);
         }
         public void selectClock(int status)
         {
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)20492, aux1Byte);
+            VFReceiver.sendWrite(20492, aux1Byte);
         }
         public void oatVoltsClock(int status)
         {
             System.Diagnostics.Debug.WriteLine(status);
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)20491, aux1Byte);
+            VFReceiver.sendWrite(20491, aux1Byte);
         }
 
         #endregion
@@ -861,12 +861,12 @@ namespace VFCockpitSOLOGA
         public void nav()
         {
             this.aux1Byte[0] = 0;
-            VFReceiver.sendWrite((short)4908, this.aux1Byte);
+            VFReceiver.sendWrite(4908, this.aux1Byte);
         }
         public void gps()
         {
             this.aux1Byte[0] = 1;
-            VFReceiver.sendWrite((short)4908, this.aux1Byte);
+            VFReceiver.sendWrite(4908, this.aux1Byte);
         }
 
         #endregion
@@ -893,10 +893,10 @@ namespace VFCockpitSOLOGA
                 // lever position win over changes from any other source.
                 if (((flapsPos - lastFlapsPos) > 4 || (flapsPos - lastFlapsPos) < -4) || forcePos || (newFlapsRange != flapsValueSet))
                 {
-                    auxTemp = BitConverter.GetBytes((Int32)newFlapsRange);
+                    auxTemp = BitConverter.GetBytes(newFlapsRange);
                     aux2Byte[0] = auxTemp[0];
                     aux2Byte[1] = auxTemp[1];
-                    VFReceiver.sendWrite((short)3036, aux2Byte);
+                    VFReceiver.sendWrite(3036, aux2Byte);
                     lastFlapsPos = flapsPos;
                 }
             }
@@ -962,9 +962,9 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)10268, aux4Byte);
+                VFReceiver.sendWrite(10268, aux4Byte);
                 aux1Byte[0] = 0;
-                VFReceiver.sendWrite((short)12545, aux1Byte);
+                VFReceiver.sendWrite(12545, aux1Byte);
 
             }
             if (alt == 1 && bat == 0)
@@ -973,9 +973,9 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)10268, aux4Byte);
+                VFReceiver.sendWrite(10268, aux4Byte);
                 aux1Byte[0] = 0;
-                VFReceiver.sendWrite((short)12545, aux1Byte);
+                VFReceiver.sendWrite(12545, aux1Byte);
             }
             if (alt == 0 && bat == 1)
             {
@@ -983,9 +983,9 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)10268, aux4Byte);
+                VFReceiver.sendWrite(10268, aux4Byte);
                 aux1Byte[0] = 0;
-                VFReceiver.sendWrite((short)12545, aux1Byte);
+                VFReceiver.sendWrite(12545, aux1Byte);
             }
             if (alt == 1 && bat == 1)
             {
@@ -993,9 +993,9 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)10268, aux4Byte);
+                VFReceiver.sendWrite(10268, aux4Byte);
                 aux1Byte[0] = 1;
-                VFReceiver.sendWrite((short)12545, aux1Byte);
+                VFReceiver.sendWrite(12545, aux1Byte);
             }
         }
 
@@ -1003,7 +1003,7 @@ namespace VFCockpitSOLOGA
         {
             aux2Byte[0] = (byte)status;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2226, aux2Byte);
+            VFReceiver.sendWrite(2226, aux2Byte);
         }
 
         public void electricalSwitches(int stbARM, int masterAlt, int masterBat, int avionicsBus1, int avionicsBus2)
@@ -1024,7 +1024,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)11904, aux4Byte);
+                VFReceiver.sendWrite(11904, aux4Byte);
             }
             else
             {
@@ -1032,7 +1032,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)11904, aux4Byte);
+                VFReceiver.sendWrite(11904, aux4Byte);
             }
 
         }
@@ -1093,7 +1093,7 @@ namespace VFCockpitSOLOGA
                         this.mem_TankFuelSelector = currentPos;
                         aux2Byte[0] = (byte)currentPos;
                         aux2Byte[1] = 0;
-                        VFReceiver.sendWrite((short)2808, aux2Byte);
+                        VFReceiver.sendWrite(2808, aux2Byte);
                     }
                 }
             }
@@ -1104,7 +1104,7 @@ namespace VFCockpitSOLOGA
                 this.mem_TankFuelSelector = currentPos;
                 aux2Byte[0] = (byte)currentPos;
                 aux2Byte[1] = 0;
-                VFReceiver.sendWrite((short)2808, aux2Byte);
+                VFReceiver.sendWrite(2808, aux2Byte);
             }
                 
         }
@@ -1118,25 +1118,25 @@ namespace VFCockpitSOLOGA
             if (close == 1) value = 0.0f;
             if (open == 1) value = 1.0f;
 
-            VFReceiver.sendWrite((short)14320, BitConverter.GetBytes(value));
+            VFReceiver.sendWrite(14320, BitConverter.GetBytes(value));
         }
         
         public void masterBat(int status)
         {
             this.masterBatterySwitch = status;
             aux1Byte[0] = (byte)status;
-            VFReceiver.sendWrite((short)12546, aux1Byte);
+            VFReceiver.sendWrite(12546, aux1Byte);
 
         }
         public void alternators(int altLeft, int altRight)
         {
             aux1Byte[0] = (byte)altLeft;
-            VFReceiver.sendWrite((short)12545, aux1Byte);
+            VFReceiver.sendWrite(12545, aux1Byte);
             aux4Byte[0] = (byte)altRight;
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)15032, aux4Byte);
+            VFReceiver.sendWrite(15032, aux4Byte);
         }
         public void startEngine1(int magnetoLeft, int magnetoRight, int start)
         {
@@ -1151,7 +1151,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;            
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2194, aux2Byte);
+            VFReceiver.sendWrite(2194, aux2Byte);
             
         }
 
@@ -1168,7 +1168,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2346, aux2Byte);
+            VFReceiver.sendWrite(2346, aux2Byte);
             
         }
 
@@ -1183,7 +1183,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;            
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2194, aux2Byte);
+            VFReceiver.sendWrite(2194, aux2Byte);
             
         }
 
@@ -1196,7 +1196,7 @@ namespace VFCockpitSOLOGA
 
             aux2Byte[0] = (byte)optionvar;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2346, aux2Byte);
+            VFReceiver.sendWrite(2346, aux2Byte);
             
         }
 
@@ -1214,7 +1214,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)8276, aux4Byte);
+            VFReceiver.sendWrite(8276, aux4Byte);
 
         }
 
@@ -1230,7 +1230,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)8276, aux4Byte);
+            VFReceiver.sendWrite(8276, aux4Byte);
             if (rightOff == 0 && rightCross == 0) { optionvar = 1; } else
             if (rightOff == 1) { optionvar = 0; } else
             if (rightCross == 1) { optionvar = 2; }
@@ -1238,7 +1238,7 @@ namespace VFCockpitSOLOGA
             aux4Byte[1] = 0;
             aux4Byte[2] = 0;
             aux4Byte[3] = 0;
-            VFReceiver.sendWrite((short)8532, aux4Byte);
+            VFReceiver.sendWrite(8532, aux4Byte);
         }
 
         public void LeftCowlFlapSwitch(int status)
@@ -1246,7 +1246,7 @@ namespace VFCockpitSOLOGA
             double value = 0.0f;
             if (status == 0) value = 0.0f;
             if (status == 1) value = 1f;
-            VFReceiver.sendWrite((short)14320, BitConverter.GetBytes(value));
+            VFReceiver.sendWrite(14320, BitConverter.GetBytes(value));
         }
 
         public void RightCowlFlapSwitch(int status)
@@ -1254,7 +1254,7 @@ namespace VFCockpitSOLOGA
             double value = 0.0f;
             if (status == 0) value = 0.0f;
             if (status == 1) value = 1f;
-            VFReceiver.sendWrite((short)14128, BitConverter.GetBytes(value));
+            VFReceiver.sendWrite(14128, BitConverter.GetBytes(value));
         }
 
 
@@ -1267,7 +1267,7 @@ namespace VFCockpitSOLOGA
             if (cowlOpen == 1) value = 1.0f;
             if (cowlClose == 1) value = 0.0f;
 
-            VFReceiver.sendWrite((short)14320, BitConverter.GetBytes(value));
+            VFReceiver.sendWrite(14320, BitConverter.GetBytes(value));
         }
 
         public void cowlFlapRight(int cowlOpen, int cowlClose)
@@ -1277,21 +1277,21 @@ namespace VFCockpitSOLOGA
             if (cowlOpen == 1) value = 1.0f;
             if (cowlClose == 1) value = 0.0f;
 
-            VFReceiver.sendWrite((short)14128, BitConverter.GetBytes(value));
+            VFReceiver.sendWrite(14128, BitConverter.GetBytes(value));
         }
 
         public void carburetorHeatLeft(int status)
         {
             aux2Byte[0] = (byte)status;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2226, aux2Byte);
+            VFReceiver.sendWrite(2226, aux2Byte);
         }
 
         public void carburetorHeatRight(int status)
         {
             aux2Byte[0] = (byte)status;
             aux2Byte[1] = 0;
-            VFReceiver.sendWrite((short)2378, aux2Byte);
+            VFReceiver.sendWrite(2378, aux2Byte);
         }
 
         public void fuelPumpLeft(int fPumpLeft, int primeLeft)
@@ -1303,7 +1303,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)15256, aux4Byte);
+                VFReceiver.sendWrite(15256, aux4Byte);
             }
             else
             {
@@ -1311,7 +1311,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)15256, aux4Byte);
+                VFReceiver.sendWrite(15256, aux4Byte);
             }
         }
 
@@ -1323,7 +1323,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)15064, aux4Byte);
+                VFReceiver.sendWrite(15064, aux4Byte);
             }
             else
             {
@@ -1331,7 +1331,7 @@ namespace VFCockpitSOLOGA
                 aux4Byte[1] = 0;
                 aux4Byte[2] = 0;
                 aux4Byte[3] = 0;
-                VFReceiver.sendWrite((short)15064, aux4Byte);
+                VFReceiver.sendWrite(15064, aux4Byte);
             }
         }
 

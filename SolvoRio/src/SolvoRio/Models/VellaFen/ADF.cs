@@ -58,7 +58,7 @@ namespace SolvoRio.Models.VellaFen
             {
                 // Example: raw 16384 gives 90.112. Raw -16384 gives -90.112, which becomes
                 // 269.888.
-                ADF.adfAgulla = (double)ADF.adfAgullaResult * 0.0055;
+                ADF.adfAgulla = ADF.adfAgullaResult * 0.0055;
                 if (ADF.adfAgulla < 0)
                     ADF.adfAgulla = 360 + ADF.adfAgulla;
             }

@@ -33,7 +33,7 @@ namespace SolvoRio.Models.VellaFen
         public static void updatePositions()
         {
             // Clamps to ±46. Raw 100 gives 50, which is clamped to 46. Raw -30 gives -15.
-            AMP.ampAgulla = (double)AMP.ampResult / 2;
+            AMP.ampAgulla = AMP.ampResult / 2;
             if (AMP.ampAgulla > 46)
             {
                 AMP.ampAgulla = 46;

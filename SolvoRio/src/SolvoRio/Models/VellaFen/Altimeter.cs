@@ -72,13 +72,13 @@ namespace SolvoRio.Models.VellaFen
         {
 
             // Altimetre 1000 peus 3.6 graus
-            Altimeter.angleObjectiuAgulla1 = ((float)Altimeter.altimeterResult / 277.77777f);
+            Altimeter.angleObjectiuAgulla1 = (Altimeter.altimeterResult / 277.77777f);
 
             // Altimetre 1000 peus 36 graus
-            Altimeter.angleObjectiuAgulla2 = ((float)Altimeter.altimeterResult / 27.777779f);
+            Altimeter.angleObjectiuAgulla2 = (Altimeter.altimeterResult / 27.777779f);
 
             // Altimetre 1000 peus 360 graus
-            Altimeter.angleObjectiuAgulla3 = ((float)Altimeter.altimeterResult / 2.7777777f);
+            Altimeter.angleObjectiuAgulla3 = (Altimeter.altimeterResult / 2.7777777f);
 
             // presion qnh en hPa
             Altimeter.angleObjectiuQnh = (float)Altimeter.altimeterQnhResult / 16;

@@ -58,13 +58,13 @@ namespace SolvoRio.Models.VellaFen
             {
                 // 83886.08 raw units count as one unit before the 0.93 scale; the left needle is
                 // held to 268..360.
-                fuelLeftAgulla = 360 - ((double)fuelLeftResult / 83886.08 * .93);
+                fuelLeftAgulla = 360 - (fuelLeftResult / 83886.08 * .93);
                 if (fuelLeftAgulla < 268) fuelLeftAgulla = 268;
                 else if (fuelLeftAgulla > 360) fuelLeftAgulla = 360;
 
 
                 // The right needle is held to 0..92.
-                fuelRightAgulla = (double)fuelRightResult / 83886.08 * .93;
+                fuelRightAgulla = fuelRightResult / 83886.08 * .93;
                 if (fuelRightAgulla > 92) fuelRightAgulla = 92;
                 else if (fuelRightAgulla < 0) fuelRightAgulla = 0;
             }
@@ -145,7 +145,7 @@ namespace SolvoRio.Models.VellaFen
             if (batt)
             {
                 // Clamped to 3..76; without battery it falls to 0, below the powered minimum.
-                fuelLeftAgulla = ((double)fuelLeftResult / 83886.08 * .73) + 3;
+                fuelLeftAgulla = (fuelLeftResult / 83886.08 * .73) + 3;
                 if (fuelLeftAgulla < 3) fuelLeftAgulla = 3;
                 else if (fuelLeftAgulla > 76) fuelLeftAgulla = 76;
             }
@@ -214,7 +214,7 @@ namespace SolvoRio.Models.VellaFen
             batt = Convert.ToBoolean(battResult);
             if (batt)
             {
-                fuelRightAgulla = ((double)fuelRightResult / 83886.08 * .73) + 3;
+                fuelRightAgulla = (fuelRightResult / 83886.08 * .73) + 3;
                 if (fuelRightAgulla < 3) fuelRightAgulla = 3;
                 else if (fuelRightAgulla > 76) fuelRightAgulla = 76;
             }

@@ -169,7 +169,7 @@ namespace SolvoRio.Models.VellaFen
 
             // Compass rotation is the inverse of the heading. For example, a heading of 90 gives
             // 270.
-            headingAngle = (360.0f - (double)headingResult); //Quin es el punt del HSI
+            headingAngle = (360.0f - headingResult); //Quin es el punt del HSI
             // Integer division, so the result is in whole units. For example, 16384 / 182 = 90.
             apHeadingAngle = apHeadingResult / 182; //angle del HSI ;
             apHeadingAngle = headingAngle + apHeadingAngle; //Calcular la posicio del Heading AutoPilot en funcio del punt del compàs
@@ -188,7 +188,7 @@ namespace SolvoRio.Models.VellaFen
                 apHeadingAngle = 360 + apHeadingAngle; //El mateix pero si esta per sota de 0
             }
 
-            obsAngle = headingAngle + (double)obsResult; //Calcular l'angle de l'agulla obs en funcio del punt del compas
+            obsAngle = headingAngle + obsResult; //Calcular l'angle de l'agulla obs en funcio del punt del compas
             // Truncates toward zero, so a negative sum is not folded into range. For example, 400
             // becomes 400 - 360 = 40.
             int p6 = (int)(obsAngle / 360);
@@ -220,11 +220,11 @@ namespace SolvoRio.Models.VellaFen
             }
 
 
-            indicadorFt = (double)ftResult; //Actualitza la position de la from to de la aguja roja en funcio de si estas "dins" del localitzador o no
+            indicadorFt = ftResult; //Actualitza la position de la from to de la aguja roja en funcio de si estas "dins" del localitzador o no
 
-            indicadorNavFlag = (double)navFlagResult; //Actualitza a la position del Flag
+            indicadorNavFlag = navFlagResult; //Actualitza a la position del Flag
 
-            posicioLinia = (double)liniaResult; //Actulitza la posicio de la Linea
+            posicioLinia = liniaResult; //Actulitza la posicio de la Linea
 
             // Bytes above 0x7F give a positive deflection, and bytes up to 0x7F give a negative
             // one. For example, 0x80 gives 127 / 127 = 1, and 0x40 gives about -0.50.
@@ -248,26 +248,26 @@ namespace SolvoRio.Models.VellaFen
 
                 if ((c > 0.00) & (c < 1.5707963267948966) || (c < -4.71238898038469) & (c > -6.283185307179586))
                 {
-                    posicioLiniaY = (double)posicioLinia * Math.Cos(c);
-                    posicioLiniaX = (double)posicioLinia * Math.Sin(c);
+                    posicioLiniaY = posicioLinia * Math.Cos(c);
+                    posicioLiniaX = posicioLinia * Math.Sin(c);
                 }
                 else if ((c > 1.5707963267948966) & (c < 3.141592653589793) || (c < -3.141592653589793) & (c > -4.71238898038469))
                 {
 
-                    posicioLiniaY = -((double)posicioLinia * Math.Sin(c - 1.5707963267948966));
-                    posicioLiniaX = (double)posicioLinia * Math.Cos(c - 1.5707963267948966);
+                    posicioLiniaY = -(posicioLinia * Math.Sin(c - 1.5707963267948966));
+                    posicioLiniaX = posicioLinia * Math.Cos(c - 1.5707963267948966);
                 }
                 else if ((c > 3.141592653589793) & (c < 4.71238898038469) || (c < -1.5707963267948966) & (c > -3.141592653589793))
                 {
 
-                    posicioLiniaY = (double)posicioLinia * Math.Cos(c);
-                    posicioLiniaX = (double)posicioLinia * Math.Sin(c);
+                    posicioLiniaY = posicioLinia * Math.Cos(c);
+                    posicioLiniaX = posicioLinia * Math.Sin(c);
 
                 }
                 else if ((c > 4.71238898038469) & (c < 6.283185307179586) || (c < 0.00) & (c > -1.5707963267948966))
                 {
-                    posicioLiniaY = (double)posicioLinia * Math.Sin(c - 1.5707963267948966); 
-                    posicioLiniaX = (double)posicioLinia * Math.Cos(c - 1.5707963267948966);
+                    posicioLiniaY = posicioLinia * Math.Sin(c - 1.5707963267948966); 
+                    posicioLiniaX = posicioLinia * Math.Cos(c - 1.5707963267948966);
                     posicioLiniaY = -posicioLiniaY;
 
                 }

@@ -54,7 +54,7 @@ namespace SolvoRio.Models.VellaFen
             // Heading 90 gives a card angle of 270.
             angleObjectiuHeadingBrujola = (float)(360 - headingBrujolaResult);
             // The bug is offset from the card by 0.0055 per raw unit and wrapped back into 0..360.
-            angleObjectiuHeadingIndicator = angleObjectiuHeadingBrujola + (float)((double)headingIndicatorResult * 0.0055);
+            angleObjectiuHeadingIndicator = angleObjectiuHeadingBrujola + (float)(headingIndicatorResult * 0.0055);
             if (angleObjectiuHeadingIndicator > 360) angleObjectiuHeadingIndicator -= 360;
             else if (angleObjectiuHeadingIndicator < 0) angleObjectiuHeadingIndicator = 360 + angleObjectiuHeadingIndicator;
 

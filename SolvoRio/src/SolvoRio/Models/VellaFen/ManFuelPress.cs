@@ -134,7 +134,7 @@ namespace SolvoRio.Models.VellaFen
                         { fuelPressAgulla = -45; }
                         if (engineCombustionResult == 1 && fuelPressAgulla > -5)
                         { fuelPressAgulla = -5; }
-                        if (engineCombustionResult == 0 && (int)Anunciator.BoostPump == (int)Anunciator.Estats.off) { fuelPressAgulla = 0; }
+                        if (engineCombustionResult == 0 && Anunciator.BoostPump == (int)Anunciator.Estats.off) { fuelPressAgulla = 0; }
 
                         #endregion
 
@@ -182,7 +182,7 @@ namespace SolvoRio.Models.VellaFen
                             // incrementPumpActual was already used above.
                             incrementPumpObjectiu = -10;
                         }
-                        if (engineCombustionResult == 0 && (int)Anunciator.BoostPump == (int)Anunciator.Estats.off) { fuelPressAgulla = 0;}
+                        if (engineCombustionResult == 0 && Anunciator.BoostPump == (int)Anunciator.Estats.off) { fuelPressAgulla = 0;}
 
                         if (fuelPressAgulla < -170) //Correccio de l'angle en el cas de que sigui massa gran
                         { fuelPressAgulla = -170; }

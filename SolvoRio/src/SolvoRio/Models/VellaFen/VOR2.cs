@@ -70,12 +70,12 @@ namespace SolvoRio.Models.VellaFen
 
         public static void updatePositions()
         {
-            courseAgulla = (double)vor2CourseResult ;
-            avionics = (double)vor2AvionicsResult ;
-            ft = (double)vor2FtResult ;
+            courseAgulla = vor2CourseResult ;
+            avionics = vor2AvionicsResult ;
+            ft = vor2FtResult ;
             // The OBS value is mirrored, so a raw 90 becomes a target of 270.
             obsAgulla = 360 - ((double)vor2ObsResult);
-            Batteria =  (double)vor2BattResult;
+            Batteria =  vor2BattResult;
             /////CONTROL DE RESULTAT
 
             /*Escala lateral*/

@@ -39,7 +39,7 @@ namespace SolvoRio.Models.VellaFen
             // The branch bounds overlap, so the first matching branch wins. A value of 5.05 takes
             // the first formula. Exactly 0, -5, -10, -15 and -20 match no branch and pass through
             // unchanged.
-            vsiAgulla = (double)vsiResult * 0.00769;
+            vsiAgulla = vsiResult * 0.00769;
             // Worked number: a raw 256 gives 60 * 3.28084, about 196.85.
             vsiResult2 =(float) vsiResult * 60 * 3.28084f / 256;
 
