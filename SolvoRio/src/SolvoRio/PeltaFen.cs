@@ -118,33 +118,27 @@ namespace SolvoRio
         }
         public static void Write(int offset, short data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
         public static void Write(int offset, ushort data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
         public static void Write(int offset, int data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
         public static void Write(int offset, long data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
         public static void Write(int offset, float data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
         public static void Write(int offset, double data)
         {
-            Byte[] modbusByte = BitConverter.GetBytes(data);
-            PeltaFen.Write(offset, modbusByte);
+            PeltaFen.Write(offset, BitConverter.GetBytes(data));
         }
 
         public static Byte[] Read(int offset, int lenght)
@@ -169,39 +163,27 @@ namespace SolvoRio
         }
         public static void Read(int offset, ref short data)
         {
-            Byte[] byteData = new Byte[2];
-            byteData = Read(offset, 2);
-            data = BitConverter.ToInt16(byteData, 0);
+            data = BitConverter.ToInt16(Read(offset, 2), 0);
         }
         public static void Read(int offset, ref ushort data)
         {
-            Byte[] byteData = new Byte[2];
-            byteData = Read(offset, 2);
-            data = BitConverter.ToUInt16(byteData, 0);
+            data = BitConverter.ToUInt16(Read(offset, 2), 0);
         }
         public static void Read(int offset, ref int data)
         {
-            Byte[] byteData = new Byte[4];
-            byteData = Read(offset, 4);
-            data = BitConverter.ToInt32(byteData, 0);
+            data = BitConverter.ToInt32(Read(offset, 4), 0);
         }
         public static void Read(int offset, ref long data)
         {
-            Byte[] byteData = new Byte[8];
-            byteData = Read(offset, 8);
-            data = BitConverter.ToInt64(byteData, 0);
+            data = BitConverter.ToInt64(Read(offset, 8), 0);
         }
         public static void Read(int offset, ref float data)
         {
-            Byte[] byteData = new Byte[4];
-            byteData = Read(offset, 4);
-            data = BitConverter.ToSingle(byteData, 0);
+            data = BitConverter.ToSingle(Read(offset, 4), 0);
         }
         public static void Read(int offset, ref double data)
         {
-            Byte[] byteData = new Byte[8];
-            byteData = Read(offset, 8);
-            data = BitConverter.ToDouble(byteData, 0);
+            data = BitConverter.ToDouble(Read(offset, 8), 0);
         }
 
         public static byte[] getAll()

@@ -169,8 +169,6 @@ namespace VFCockpitSOLOGA
         /// </summary>
         public void doActions(Dictionary<int, int> ioStatus, Dictionary<int, int> mem_ioStatus)
         {
-            Int32 auxInt32Temp = 0;
-
             //Read buttons
             if (ioStatus.Count == mem_ioStatus.Count)
             {
@@ -364,10 +362,8 @@ namespace VFCockpitSOLOGA
 
         public void turboFanHydraulicSwitches(int hydrLeft, int hydrRight)
         {
-            int switchPos = 0;
-
             // Packs two switches into bits: left is bit 0, right is bit 1, e.g. both on gives 3.
-            switchPos = hydrLeft + (hydrRight * 2);
+            int switchPos = hydrLeft + (hydrRight * 2);
 
             VFReceiver.sendWrite(13342, new byte[] { (byte)switchPos });
         }
@@ -693,7 +689,6 @@ namespace VFCockpitSOLOGA
         /// </summary>
         public void lights(int bcn, int land, int taxi, int nav, int strobe, int recogn)
         {
-            nav = nav;
             bcn = bcn * 2;
             land = land * 4;
             taxi = taxi * 8;
@@ -1008,8 +1003,7 @@ namespace VFCockpitSOLOGA
 
         public void electricalSwitches(int stbARM, int masterAlt, int masterBat, int avionicsBus1, int avionicsBus2)
         {
-            int masterBatTemp = 0;
-            masterBatTemp = masterBat;
+            int masterBatTemp = masterBat;
             // Standby ARM powers the battery bus even with the master battery off. The cached
             // masterBatterySwitch is set back to the real switch afterwards, since it gates gear
             // and flaps.

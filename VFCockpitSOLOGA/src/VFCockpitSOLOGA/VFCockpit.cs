@@ -263,11 +263,11 @@ namespace VFCockpitSOLOGA {
         }
 
         private void timerUpdateValues_3seconds_Tick(object sender, ElapsedEventArgs e) {
-            byte[] connectionStatus_byte = new byte[1];
+            byte connectionStatus_byte = 0;
             // The connection byte is read on every 3-second tick and stored in the static
             // connectionStatus.
-            SolvoRio.PeltaFen.Read(20736, ref connectionStatus_byte[0]);
-            connectionStatus = connectionStatus_byte[0];
+            SolvoRio.PeltaFen.Read(20736, ref connectionStatus_byte);
+            connectionStatus = connectionStatus_byte;
 
             byte AircraftEngineType = new byte();
             SolvoRio.PeltaFen.Read(1545, ref AircraftEngineType);
@@ -318,12 +318,10 @@ namespace VFCockpitSOLOGA {
         }
 
         private void InitConnectHubConnection() {
-            int i = 0;
-            i = baseUDPPort;
             // This tries up to 20 consecutive ports starting at baseUDPPort and keeps the first
             // one where VFReceiver.start succeeds. If none succeed, UDPPort stays 0, yet the
             // timers below are still started.
-            for (i = baseUDPPort; i < baseUDPPort + 20; i++) {
+            for (int i = baseUDPPort; i < baseUDPPort + 20; i++) {
                 if (InitSolvoRioConnection(i)) {
                     this.UDPPort = i;
                     break;
@@ -353,10 +351,8 @@ namespace VFCockpitSOLOGA {
         /// </summary>
         public void UpdateDisplayData(Dictionary<int, int> inputsStatus) {
             int addr, ij;
-            int ii = 0x410;
-            int nRows = 0;
+            int ii = 0x710;
             try {
-                ii = 0x710;
                 // The loop covers 0x710 up to but not including 0x810, which is eight rows. Keys
                 // missing from inputsStatus are skipped, so rows without data are left alone.
                 for (addr = ii; addr < ii + 0x100; addr = addr + 0x20) {
@@ -368,7 +364,6 @@ namespace VFCockpitSOLOGA {
                                 groupBoxDIO0x70.Controls["I" + ij.ToString("X")].BackColor = Color.Gray;
                         }
                     }
-                    nRows++;
                 }
             } catch (ArgumentException e) {
                 MessageBox.Show(e.Message, "Error");
@@ -381,18 +376,14 @@ namespace VFCockpitSOLOGA {
         /// </summary>
         public void CleanGraphicButtons() {
             int addr, ij;
-            int ii = 0x000;
-            int nRows = 0;
-            int rows = 0;
+            int ii = 0x710;
+            int rows = 4;
             try {
-                ii = 0x710;
-                rows = 4;
                 // The limit is 0x710 + 0x20 × 4 = 0x790, so the last row handled is 0x770.
                 for (addr = ii; addr < ii + 0x20 * rows; addr = addr + 0x20) {
                     for (ij = addr; ij < addr + 8; ij++) {
                         groupBoxDIO0x70.Controls["I" + ij.ToString("X")].BackColor = Color.White;
                     }
-                    nRows++;
                 }
             } catch (ArgumentException e) {
                 MessageBox.Show(e.Message, "Error");
