@@ -239,35 +239,35 @@ namespace SolvoRio.Models.VellaFen
 
             // Converts degrees to radians. obsAngle is normally between 0 and 360, so c is
             // normally between 0 and 2π.
-            double c = obsAngle * 0.017453292519943295; //Convertim l'angle en radians
+            double c = obsAngle * (Math.PI / 180); //Convertim l'angle en radians
 
             // Exact multiples of π/2 are skipped here and handled by the axis cases further down.
             // Exact equality only matches when the angle is a whole multiple of 90 degrees.
-            if (c != 0.00 & c != 1.5707963267948966 & c != 3.141592653589793 & c != 4.71238898038469)//Ens asegurem que no estigui en un numero concret, si es aixi, l'indicador sera o bé de forma vertical o bé de forma horitzontal
+            if (c != 0.00 & c != Math.PI / 2 & c != Math.PI & c != Math.PI * 1.5)//Ens asegurem que no estigui en un numero concret, si es aixi, l'indicador sera o bé de forma vertical o bé de forma horitzontal
             {
 
-                if ((c > 0.00) & (c < 1.5707963267948966) || (c < -4.71238898038469) & (c > -6.283185307179586))
+                if ((c > 0.00) & (c < Math.PI / 2) || (c < -(Math.PI * 1.5)) & (c > -(Math.PI * 2)))
                 {
                     posicioLiniaY = posicioLinia * Math.Cos(c);
                     posicioLiniaX = posicioLinia * Math.Sin(c);
                 }
-                else if ((c > 1.5707963267948966) & (c < 3.141592653589793) || (c < -3.141592653589793) & (c > -4.71238898038469))
+                else if ((c > Math.PI / 2) & (c < Math.PI) || (c < -Math.PI) & (c > -(Math.PI * 1.5)))
                 {
 
-                    posicioLiniaY = -(posicioLinia * Math.Sin(c - 1.5707963267948966));
-                    posicioLiniaX = posicioLinia * Math.Cos(c - 1.5707963267948966);
+                    posicioLiniaY = -(posicioLinia * Math.Sin(c - Math.PI / 2));
+                    posicioLiniaX = posicioLinia * Math.Cos(c - Math.PI / 2);
                 }
-                else if ((c > 3.141592653589793) & (c < 4.71238898038469) || (c < -1.5707963267948966) & (c > -3.141592653589793))
+                else if ((c > Math.PI) & (c < Math.PI * 1.5) || (c < -Math.PI / 2) & (c > -Math.PI))
                 {
 
                     posicioLiniaY = posicioLinia * Math.Cos(c);
                     posicioLiniaX = posicioLinia * Math.Sin(c);
 
                 }
-                else if ((c > 4.71238898038469) & (c < 6.283185307179586) || (c < 0.00) & (c > -1.5707963267948966))
+                else if ((c > Math.PI * 1.5) & (c < Math.PI * 2) || (c < 0.00) & (c > -Math.PI / 2))
                 {
-                    posicioLiniaY = posicioLinia * Math.Sin(c - 1.5707963267948966); 
-                    posicioLiniaX = posicioLinia * Math.Cos(c - 1.5707963267948966);
+                    posicioLiniaY = posicioLinia * Math.Sin(c - Math.PI / 2); 
+                    posicioLiniaX = posicioLinia * Math.Cos(c - Math.PI / 2);
                     posicioLiniaY = -posicioLiniaY;
 
                 }
@@ -286,20 +286,20 @@ namespace SolvoRio.Models.VellaFen
                 posicioLiniaY = posicioLinia;
 
             }
-            if (c == 3.141592653589793 || (c == -3.141592653589793)) //180 graus
+            if (c == Math.PI || (c == -Math.PI)) //180 graus
             {
                 posicioLiniaX = 0;
                 posicioLiniaY = posicioLinia;
                 posicioLiniaY = -posicioLiniaY;
             }
 
-            if (c == 1.5707963267948966 || (c == -4.71238898038469)) //90 graus
+            if (c == Math.PI / 2 || (c == -(Math.PI * 1.5))) //90 graus
             {
                 posicioLiniaX = posicioLinia;
                 posicioLiniaY = 0;
 
             }
-            if (c == 4.71238898038469 || (c == -1.5707963267948966)) //270 graus
+            if (c == Math.PI * 1.5 || (c == -Math.PI / 2)) //270 graus
             {
                 posicioLiniaX = posicioLinia;
                 posicioLiniaY = 0;
