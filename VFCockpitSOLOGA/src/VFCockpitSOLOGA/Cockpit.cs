@@ -778,21 +778,21 @@ namespace VFCockpitSOLOGA
         /// </summary>
         public void setLandingGearLeds(TallaTec.I2CManager I2C, int address)
         {
-            bool gearBaltraized = false;
-            bool gearNoseNotTraized = false;
-            bool gearLeftNotTraized = false;
-            bool gearRightNotTraized = false;
+            bool gearNotInTransit = false;
+            bool gearNoseNotDown = false;
+            bool gearLeftNotDown = false;
+            bool gearRightNotDown = false;
             // Every gear leg at 0 or 16383 means no leg is in transit.
             if ((this.LGearNose == 0 || this.LGearNose == 16383) && (this.LGearLeft == 0 || this.LGearLeft == 16383) && (this.LGearRight == 0 || this.LGearRight == 16383))
-            { gearBaltraized = true; } else gearBaltraized = false;
-            if (this.LGearNose == 16383) gearNoseNotTraized = false; else gearNoseNotTraized = true;
-            if (this.LGearLeft == 16383) gearLeftNotTraized = false; else gearLeftNotTraized = true;
-            if (this.LGearRight == 16383) gearRightNotTraized = false; else gearRightNotTraized = true;
+            { gearNotInTransit = true; } else gearNotInTransit = false;
+            if (this.LGearNose == 16383) gearNoseNotDown = false; else gearNoseNotDown = true;
+            if (this.LGearLeft == 16383) gearLeftNotDown = false; else gearLeftNotDown = true;
+            if (this.LGearRight == 16383) gearRightNotDown = false; else gearRightNotDown = true;
             try
             {
                 if ((this.batteryVoltage >= 17) && this.masterBatterySwitch == 1)
                 {
-                    BitArray outbits = new BitArray(new bool[] { gearBaltraized, gearNoseNotTraized, gearLeftNotTraized, gearRightNotTraized, true, true, true, true });
+                    BitArray outbits = new BitArray(new bool[] { gearNotInTransit, gearNoseNotDown, gearLeftNotDown, gearRightNotDown, true, true, true, true });
                     TallaTec.I2CWriteCommand ledcmd = new TallaTec.I2CWriteCommand(address, new int[] { TallaTec.I2CManager.getIntFromBitArray(outbits) });
                     I2C.sendI2CWriteCommand(ledcmd);
                 }

@@ -71,7 +71,7 @@ namespace SolvoRio.Models.VellaFen
         private static int botoCntrl_ant = 0;
         #endregion
 
-        #region Propietats per fer el Co5
+        #region Propietats per fer el dibuix
 
         public static string sevenSegment1 = "0";
         public static bool sevenSegment1Visible = true;

@@ -26,7 +26,7 @@ namespace SolvoRio.Models.VellaFen
         private static double compass = 0;
         #endregion   
 
-        #region Propietats per fer el Co5
+        #region Propietats per fer el dibuix
 
         private static float angleObjectiuCompass = 0;
         public static float angleActualCompass = 0;

@@ -191,9 +191,9 @@ namespace SolvoRio.Models.VellaFen
             obsAngle = headingAngle + obsResult; //Calcular l'angle de l'agulla obs en funcio del punt del compas
             // Truncates toward zero, so a negative sum is not folded into range. For example, 400
             // becomes 400 - 360 = 40.
-            int p6 = (int)(obsAngle / 360);
+            int voltes = (int)(obsAngle / 360);
 
-            obsAngle = obsAngle - (360 * p6);
+            obsAngle = obsAngle - (360 * voltes);
            
 
             // Bytes from 1 to 0x77 map to a deflection between 0 and +1. Bytes above 0x77 are read

@@ -38,7 +38,7 @@ namespace SolvoRio.Models.VellaFen
         public static float angleActualVor1Obs = 0;
         private static float difVor1Obs = 0;
 
-        private static float angleActualBank_Temp = 0;
+        private static float angleActualVor1Obs_Temp = 0;
 
         public enum fromToEstatsVor1 : int
         {
@@ -156,18 +156,18 @@ namespace SolvoRio.Models.VellaFen
             }
 
             // OBS eases at a quarter of the gap, twice the rate of the deviation needles.
-            angleActualBank_Temp += difVor1Obs / 4;
+            angleActualVor1Obs_Temp += difVor1Obs / 4;
 
-            if (angleActualBank_Temp > 360)
+            if (angleActualVor1Obs_Temp > 360)
             {
-                angleActualBank_Temp -= 360;
+                angleActualVor1Obs_Temp -= 360;
             }
-            else if (angleActualBank_Temp < 0)
+            else if (angleActualVor1Obs_Temp < 0)
             {
-                angleActualBank_Temp = 360 + angleActualBank_Temp;
+                angleActualVor1Obs_Temp = 360 + angleActualVor1Obs_Temp;
             }
 
-            angleActualVor1Obs = angleActualBank_Temp;
+            angleActualVor1Obs = angleActualVor1Obs_Temp;
         }
 
         public string test()
