@@ -844,7 +844,7 @@ namespace VFCockpitSOLOGA
         }
         public void oatVoltsClock(int status)
         {
-            System.Diagnostics.Debug.WriteLine(status);
+            Debug.WriteLine(status);
             aux1Byte[0] = (byte)status;
             VFReceiver.sendWrite(20491, aux1Byte);
         }

@@ -266,11 +266,11 @@ namespace VFCockpitSOLOGA {
             byte connectionStatus_byte = 0;
             // The connection byte is read on every 3-second tick and stored in the static
             // connectionStatus.
-            SolvoRio.PeltaFen.Read(20736, ref connectionStatus_byte);
+            PeltaFen.Read(20736, ref connectionStatus_byte);
             connectionStatus = connectionStatus_byte;
 
             byte AircraftEngineType = new byte();
-            SolvoRio.PeltaFen.Read(1545, ref AircraftEngineType);
+            PeltaFen.Read(1545, ref AircraftEngineType);
             int engine_type = Convert.ToInt32(AircraftEngineType);
             Debug.WriteLine(engine_type);
             // Only values 0, 1 and 5 change the engine type. Any other value leaves the previous
