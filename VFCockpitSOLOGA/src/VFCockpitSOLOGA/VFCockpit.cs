@@ -269,9 +269,9 @@ namespace VFCockpitSOLOGA {
             PeltaFen.Read(20736, ref connectionStatus_byte);
             connectionStatus = connectionStatus_byte;
 
-            byte AircraftEngineType = new byte();
+            byte AircraftEngineType = 0;
             PeltaFen.Read(1545, ref AircraftEngineType);
-            int engine_type = Convert.ToInt32(AircraftEngineType);
+            int engine_type = AircraftEngineType;
             Debug.WriteLine(engine_type);
             // Only values 0, 1 and 5 change the engine type. Any other value leaves the previous
             // type and label text unchanged.
