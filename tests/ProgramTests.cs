@@ -73,6 +73,8 @@ namespace Tests
                 }
                 finally
                 {
+                    // Ticks queue up and a packet comes in before the window closes.
+                    System.Threading.Thread.Sleep(100);
                     form.Close();
                     VFCockpit.AircraftEngine = VFCockpit.AircraftType.Piston;
                 }
@@ -81,6 +83,20 @@ namespace Tests
                 var manager = typeof(VFCockpit).GetField("_I2CManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 var port = (System.IO.Ports.SerialPort)manager.GetType().GetField("port", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
                 Assert.False(port.IsOpen);
+
+                // The queued ticks run after closing: they must do nothing, and show no error box.
+                var boxes = new List<string>();
+                using (var closer = new Timer { Interval = 50 })
+                {
+                    closer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().ToList()) { boxes.Add(box.Text); box.Close(); } };
+                    closer.Start();
+                    for (int i = 0; i < 30; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+                Assert.Empty(boxes);
             }
         }
     }

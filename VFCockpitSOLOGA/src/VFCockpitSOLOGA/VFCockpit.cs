@@ -213,6 +213,8 @@ namespace VFCockpitSOLOGA {
         /// Timer used to check in data from I2C
         /// </summary>
         private void inputCheckTimer_Tick(object sender, EventArgs e) {
+            // A tick queued before the form closed runs after it: it finds a released port, so it does nothing.
+            if (IsDisposed) return;
             I2CCounter++;
             if (dataInFlag) {
                 dataInFlag = false;
@@ -263,6 +265,7 @@ namespace VFCockpitSOLOGA {
         }
 
         private void timerUpdateValues_3seconds_Tick(object sender, ElapsedEventArgs e) {
+            if (IsDisposed) return;
             byte connectionStatus_byte = 0;
             // The connection byte is read on every 3-second tick and stored in the static
             // connectionStatus.
